@@ -405,7 +405,7 @@ public class StoreFps1 : MonoBehaviour
                     {
                         temp.setClips(temp.clips + sum, false);
                         ShowWp();
-                        GameR.gameSoundRes.PlayBuyBullet();
+                        GameSoundResR.gameSoundRes.PlayBuyBullet();
                     }
                     break;
                 }

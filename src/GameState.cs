@@ -1,0 +1,11 @@
+public enum GameState
+{
+    WEAPON,
+    SHOP2,
+    SETTING,
+    RANK,
+    LEVEL,
+    PROGRESS,
+    MENU,
+    EXIT
+}
