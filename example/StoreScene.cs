@@ -135,6 +135,7 @@ public class StoreScene
         Button(s.gangsterAndAiSet, "Reduce");
         s.eAiSlider = Slider(s.gangsterAndAiSet, "Ai", s, "AiSliderChange");
         Button(lv, "PlayBtn1");
+        Button(lv, "DHModeBtn");
 
         s.loadToPlay = Obj(r, "Loading");
         s.loadToPlay.SetActive(false);

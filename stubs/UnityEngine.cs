@@ -106,11 +106,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public void StartCoroutine(IEnumerator routine)
         {
@@ -123,11 +119,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         public readonly float seconds;
 
@@ -137,7 +129,7 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public float progress;
         public bool isDone;
@@ -151,7 +143,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float frameTime = 0.1f;
+        private const float frameTime = 0.1f;
         internal static double time;
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Call> invokes = new List<Call>();
@@ -320,7 +312,7 @@ namespace UnityEngine
     {
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public void PlayOneShot(AudioClip clip)
         {
