@@ -134,7 +134,7 @@ namespace UnityEngine
         public float progress;
         public bool isDone;
         public bool allowSceneActivation = true;
-        public string sceneName;
+        internal string sceneName;
     }
 
     /// <summary>
@@ -176,14 +176,14 @@ namespace UnityEngine
                 Send(behaviour, "Awake");
         }
 
-        public static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Call coroutine = new Call { owner = owner, routine = routine };
             coroutines.Add(coroutine);
             Resume(coroutine);
         }
 
-        public static void LoadLevel(AsyncOperation operation)
+        internal static void LoadLevel(AsyncOperation operation)
         {
             loading = operation;
         }
@@ -236,7 +236,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the behaviour's method of that name, public or not, as Unity does.</summary>
-        public static void Send(MonoBehaviour behaviour, string method)
+        internal static void Send(MonoBehaviour behaviour, string method)
         {
             MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (info != null)
