@@ -15,6 +15,8 @@ public class PlayerRManager
     {
         coins = value;
         PlayerPrefs.SetInt("Coins", value);
+        if (StoreFps1.storeScript != null)
+            StoreFps1.storeScript.updateStoreFps1();
     }
 
     public void setDefense(int value)

@@ -417,8 +417,9 @@ public class StoreFps1 : MonoBehaviour
                 ShowWp();
                 break;
             case "Upgrade":
-                // The input text must be an integer, or int.Parse throws.
-                int up = int.Parse(input.text);
+                // Input that is not an integer leaves up at 0, and nothing is bought.
+                int up;
+                int.TryParse(input.text, out up);
                 if (up > 0)
                 {
                     // Buys up to `up` points at 1 coin each. Defense rises only by the amount
@@ -506,7 +507,7 @@ public class StoreFps1 : MonoBehaviour
                     };
 
                     // Only levels up to the highest level reached in the current mode and map can
-                    // be selected. In CompetitiveMode temp stays 1.
+                    // be selected and started. In CompetitiveMode temp stays 1.
                     if (level <= temp)
                     {
 
@@ -530,19 +531,19 @@ public class StoreFps1 : MonoBehaviour
                                 break;
                         };
                         ShowLevel(true);
-                    }
-                    HideAll();
-                    StartGameDeleay();
+                        HideAll();
+                        StartGameDeleay();
 
-                    if (Ads.HasPlayedGame)
-                    {
-                        Ads.ads.showAllAds();
+                        if (Ads.HasPlayedGame)
+                        {
+                            Ads.ads.showAllAds();
 
-                    }
-                    else
-                    {
-                        Ads.ads.showAdMobInterstitialOnly();
+                        }
+                        else
+                        {
+                            Ads.ads.showAdMobInterstitialOnly();
 
+                        }
                     }
                 }
                 else if (clickName.StartsWith("WeaponW"))
@@ -758,8 +759,10 @@ public class StoreFps1 : MonoBehaviour
     {
 
         // Record the state before it becomes LEVEL, because ExitBtn uses preState to return to the
-        // tab that opened level selection. This must stay ahead of the assignment below.
-        preState = GameR.gameState;
+        // tab that opened level selection. This must stay ahead of the assignment below, and a
+        // call from inside level selection keeps the tab already recorded.
+        if (GameR.gameState != GameState.LEVEL)
+            preState = GameR.gameState;
         ShowMode();
         HideAll();
         storeFps1.SetActive(true);

@@ -172,6 +172,7 @@ public class StoreTests
         Run("type 30", "click Upgrade");
         Assert.Equal("Defense:20", S.defense.text);
         Assert.Equal(0, PlayerRManager.player.coins);
+        Assert.Equal("0", S.coins.text);
     }
 
     [Fact]
@@ -280,11 +281,14 @@ public class StoreTests
     }
 
     [Fact]
-    public void LockedLevelClickedKeepsTheSelection()
+    public void LockedLevelClickedKeepsTheSelectionAndStartsNothing()
     {
         Start("Level_LevelMode_1=3");
         Run("click LevelBtn", "click Level9");
         Assert.Equal(3, LevelModeManager.curSelectLevel);
+        Assert.False(S.loadToPlay.activeSelf);
+        Assert.Equal(GameState.LEVEL, GameR.gameState);
+        Assert.DoesNotContain("Ads:", output.ToString());
     }
 
     [Fact]
