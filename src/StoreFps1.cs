@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class StoreFps1 : MonoBehaviour
 {
@@ -1032,7 +1031,6 @@ public class StoreFps1 : MonoBehaviour
     {
         HideAll();
     }
-    private static Dictionary<string,int> fo;
     private IEnumerator loadScene()
     {
         // A fixed two-second wait before the load request, with the progress UI already shown.
