@@ -642,7 +642,6 @@ public class StoreFps1 : MonoBehaviour
             }
 
 
-            UISprite sp = wpList[i].FindChild("Sprite").GetComponent<UISprite>();
             Transform lockT = wpList[i].FindChild("lock");
             // Here the "lock" child marks the weapon currently shown, whether or not it is owned.
             if (curWp == i)
@@ -864,11 +863,6 @@ public class StoreFps1 : MonoBehaviour
             // mode and map.
             if (temp >= mapLevel)
             {
-                Color tempColor;
-                tempColor.a = 0.8588235f;
-                tempColor.r = 0.2196078f;
-                tempColor.g = 1;
-                tempColor.b = 0.2196078f;
                 curLevelLabel.gameObject.SetActive(true);
                 imgLevelNumBk.color = Color.green;
 
@@ -903,11 +897,6 @@ public class StoreFps1 : MonoBehaviour
             }
             else
             {
-                Color tempColor;
-                tempColor.a = 0.8588235f;
-                tempColor.r = 0.2196078f;
-                tempColor.g = 0.2196078f;
-                tempColor.b = 0.2196078f;
                 curLevelLabel.gameObject.SetActive(true);
 
                 imgLevelNumBk.color = Color.white;
