@@ -8,7 +8,7 @@ public class PlayerRManager
     public int defense = PlayerPrefs.GetInt("Defense", 0);
     /// <summary>Kills over all levels, written by the level scenes.</summary>
     public int allKillCount = PlayerPrefs.GetInt("AllKillCount", 0);
-    /// <summary>The competitive wins of the map that getCTJ last loaded.</summary>
+    /// <summary>The competitive wins of the map that loadCWin last loaded.</summary>
     public int CWin;
 
     public void setCoins(int value)
@@ -26,7 +26,7 @@ public class PlayerRManager
     }
 
     /// <summary>Loads the competitive wins of map (1-based) into CWin.</summary>
-    public void getCTJ(int map)
+    public void loadCWin(int map)
     {
         CWin = PlayerPrefs.GetInt("CWin_" + map, 0);
     }

@@ -154,7 +154,7 @@ public class StoreFps1 : MonoBehaviour
                     for (int i = 0; i < 5; i++)
                     {
                         // Called for each map before its CWin is read on that pass.
-                        PlayerRManager.player.getCTJ(i + 1);
+                        PlayerRManager.player.loadCWin(i + 1);
                         if (max1 < PlayerRManager.player.CWin * 0.3f)
                             max1 = (int)(PlayerRManager.player.CWin * 0.3f);
                         int temp1 = GameR.modeManager.getBombBreakModeLevel(i);
